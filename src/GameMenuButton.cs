@@ -52,6 +52,9 @@ public class GameMenuButton : MonoBehaviour
                     SceneManager.LoadScene("2 Home");
                     break;
                 case GoToScene.LevelSelect:
+                    // Home opens on level selection instead of its main panel.
+                    MenuManager.openOnLevelSelection = true;
+                    SceneManager.LoadScene("2 Home");
                     break;
             }
         }

@@ -40,6 +40,26 @@ namespace MeshCombineStudio
     }
 
 
+    /// <summary>
+    /// Caches its own GameObject, transform, renderer and filter when it wakes.
+    /// </summary>
+    public class CachedComponents : MonoBehaviour
+    {
+        public GameObject go;
+        public Transform t;
+        public MeshRenderer mr;
+        public MeshFilter mf;
+
+        private void Awake()
+        {
+            go = gameObject;
+            t = transform;
+            mr = GetComponent<MeshRenderer>();
+            mf = GetComponent<MeshFilter>();
+        }
+    }
+
+
     [Serializable]
     public class CachedLodGameObject : CachedGameObject
     {

@@ -1,0 +1,10 @@
+using EvraTix.Common.Singleton;
+using GameAnalyticsSDK;
+
+public class GameAnalyticsManager : SingletonPersistant<GameAnalyticsManager>
+{
+    public void SendDesignEvent(string eventName)
+    {
+        GameAnalytics.NewDesignEvent(eventName);
+    }
+}
