@@ -48,8 +48,8 @@ public static class Scenes
         Console.WriteLine("== " + SceneManager.GetActiveScene().name);
         foreach (Text text in Object.FindObjectsOfType<Text>())
             Console.WriteLine("   " + text.gameObject.name + ": " + text.text);
-        foreach (Image image in Object.FindObjectsOfType<Image>().Where(i => i.sprite))
-            Console.WriteLine("   " + image.gameObject.name + ": " + image.sprite.name + (image.alpha == 0 ? " (faded out)" : ""));
+        foreach (Image image in Object.FindObjectsOfType<Image>().Where(i => i.sprite || i.alpha == 0))
+            Console.WriteLine("   " + image.gameObject.name + ": " + (image.alpha == 0 ? "faded out" : image.sprite.name));
     }
 
     static GameObject Node(string name, GameObject parent, bool active = true)
@@ -157,7 +157,8 @@ public static class Scenes
             promo._buttonType = type;
             Host.Set(promo, "googleBundleId", "com.samplestudio.racer");
         }
-        foreach (GameObject panel in panels.Skip(1).Take(8).Where(p => p != panels[(int)MenuManager.MenuState.Level_Loading]))
+        // Every panel but Main, Loading and Exit leads back to Main.
+        foreach (GameObject panel in panels.Where(p => p.name != "Main" && p.name != "Level_Loading" && p.name != "Exit"))
             Menu(panel, "Back", Buttons.MainMenu);
 
         ShowAd(panels[(int)MenuManager.MenuState.Settings], AdType.Static, AdTags.Settings);
