@@ -236,6 +236,10 @@ public class GameTests
         Assert.Equal(1, Count("HZBannerAd shown: bottom"));
         Scenes.Click("Settings");
         Assert.Equal((1, 1), (Count("HZBannerAd destroyed"), Count("HZInterstitialAd shown: Settings")));
+        HeyzapSingleton.Instance.Set_GDPR_Consent(false);
+        Object.Destroy(HeyzapSingleton.Instance.gameObject);
+        Open("2 Home");
+        Assert.Equal((0, 1), (PlayerPrefs.GetInt(Constants.KEY_GDPR_CONSENT), Count("Heyzap GDPR consent: True")));
     }
 
     [Fact]

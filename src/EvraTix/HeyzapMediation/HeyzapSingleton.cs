@@ -34,9 +34,9 @@ namespace EvraTix.HeyzapMediation
 			base.Awake();
 
 			heyzapData = Resources.Load<HeyzapData>("HeyzapData");
-			// Awake runs before Start, so consent reaches Heyzap before HeyzapAds.Start. Every
-			// launch stores consent as true.
-			Set_GDPR_Consent(true);
+			// Awake runs before Start, so consent reaches Heyzap before HeyzapAds.Start. A stored
+			// choice is sent again; only a first launch stores consent as true.
+			Set_GDPR_Consent(PlayerPrefs.GetInt(Constants.KEY_GDPR_CONSENT, 1) != 0);
 		}
 
 		private void OnEnable()
