@@ -132,7 +132,7 @@ public static class Scenes
         Add<GameAnalyticsManager>("GameAnalyticsManager");
         GameObject sound = Host.Prefab("SoundManager");
         sound.AddComponent<SoundManager>().buttonClip = new AudioClip { name = "click" };
-        Add<Daldetra>("Daldetra").sal = sound;
+        Add<SpawnOnAwake>("SpawnOnAwake").prefab = sound;
 
         MenuManager menu = Add<MenuManager>("MenuManager");
         GameObject[] panels = menu.panels = Panels(menu.gameObject, typeof(MenuManager.MenuState));

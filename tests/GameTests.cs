@@ -322,7 +322,7 @@ OpenURL: https://play.google.com/store/apps/details?id=com.samplestudio.racer
     }
 
     [Fact]
-    public void DaldetraSpawnsItsPrefabBeforeAnyStart()
+    public void SpawnOnAwakeCreatesItsPrefabBeforeAnyStart()
     {
         Host.Load("2 Home");
         Assert.Equal("SoundManager(Clone)", Assert.Single(Object.FindObjectsOfType<SoundManager>()).gameObject.name);
