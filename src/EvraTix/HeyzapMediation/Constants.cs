@@ -8,7 +8,7 @@ namespace EvraTix.HeyzapMediation
 	public class Constants
 	{
 		/// <summary>
-		/// HeyzapSingleton passes the same name to Resources.Load, so the two must stay in step.
+		/// The name HeyzapSingleton passes to Resources.Load.
 		/// </summary>
 		public const string PATH_RESOURCES_HEYZAP_DATA = "HeyzapData";
 		public const string PATH_FULL_HEYZAP_DATA = "Assets/EvraTix/HeyzapMediation/Resources/HeyzapData.asset";

@@ -33,7 +33,7 @@ namespace EvraTix.HeyzapMediation
 		{
 			base.Awake();
 
-			heyzapData = Resources.Load<HeyzapData>("HeyzapData");
+			heyzapData = Resources.Load<HeyzapData>(Constants.PATH_RESOURCES_HEYZAP_DATA);
 			// Awake runs before Start, so consent reaches Heyzap before HeyzapAds.Start. A stored
 			// choice is sent again; only a first launch stores consent as true.
 			Set_GDPR_Consent(PlayerPrefs.GetInt(Constants.KEY_GDPR_CONSENT, 1) != 0);
