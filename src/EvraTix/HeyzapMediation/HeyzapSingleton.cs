@@ -86,12 +86,12 @@ namespace EvraTix.HeyzapMediation
 		private void FetchAds()
 		{
 			// Tags are enum names; for example, AdTags.Pause is fetched as "Pause".
-			Heyzap.HZInterstitialAd.Fetch(AdTags.Settings.ToString());
-			Heyzap.HZInterstitialAd.Fetch(AdTags.Pause.ToString());
-			Heyzap.HZInterstitialAd.Fetch(AdTags.LevelSelect.ToString());
+			HZInterstitialAd.Fetch(AdTags.Settings.ToString());
+			HZInterstitialAd.Fetch(AdTags.Pause.ToString());
+			HZInterstitialAd.Fetch(AdTags.LevelSelect.ToString());
 
-			Heyzap.HZVideoAd.Fetch(AdTags.GameOver.ToString());
-			Heyzap.HZVideoAd.Fetch(AdTags.GameWin.ToString());
+			HZVideoAd.Fetch(AdTags.GameOver.ToString());
+			HZVideoAd.Fetch(AdTags.GameWin.ToString());
 		}
 
 		public void ShowInterstitialAd()

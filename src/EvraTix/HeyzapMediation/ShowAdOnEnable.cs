@@ -1,4 +1,3 @@
-using EvraTix.Common.Singleton;
 using UnityEngine;
 
 namespace EvraTix.HeyzapMediation
@@ -20,10 +19,10 @@ namespace EvraTix.HeyzapMediation
 			switch (_adType)
 			{
 				case AdType.Static:
-					SingletonPersistant<HeyzapSingleton>.Instance.ShowInterstitialAd(_adTag.ToString());
+					HeyzapSingleton.Instance.ShowInterstitialAd(_adTag.ToString());
 					break;
 				case AdType.Video:
-					SingletonPersistant<HeyzapSingleton>.Instance.ShowVideoAd(_adTag.ToString());
+					HeyzapSingleton.Instance.ShowVideoAd(_adTag.ToString());
 					break;
 			}
 		}

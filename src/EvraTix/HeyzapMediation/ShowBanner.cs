@@ -1,4 +1,3 @@
-using EvraTix.Common.Singleton;
 using UnityEngine;
 
 namespace EvraTix.HeyzapMediation
@@ -16,15 +15,15 @@ namespace EvraTix.HeyzapMediation
 		{
 			// The position is sent to Heyzap as the lowercase string "top" or "bottom".
 			if (bannerPosition == BannerPosition.Top)
-				SingletonPersistant<HeyzapSingleton>.Instance.ShowBannerAd("top");
+				HeyzapSingleton.Instance.ShowBannerAd("top");
 			else
-				SingletonPersistant<HeyzapSingleton>.Instance.ShowBannerAd("bottom");
+				HeyzapSingleton.Instance.ShowBannerAd("bottom");
 		}
 
 		private void OnDisable()
 		{
 			// The banner is destroyed rather than hidden, so each enable requests a new one.
-			SingletonPersistant<HeyzapSingleton>.Instance.DestroyBanner();
+			HeyzapSingleton.Instance.DestroyBanner();
 		}
 	}
 }

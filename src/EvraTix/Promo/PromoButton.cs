@@ -1,4 +1,3 @@
-using EvraTix.Common.Singleton;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -72,7 +71,7 @@ namespace EvraTix.Promo
 			case ButtonType.AnotherGame:
 				// Logs the bundle id first, then opens its Play Store page. For example, id
 				// com.a.b opens prefix + "com.a.b".
-				SingletonPersistant<GameAnalyticsManager>.Instance.SendDesignEvent("ClickedGameIcon: " + googleBundleId);
+				GameAnalyticsManager.Instance.SendDesignEvent("ClickedGameIcon: " + googleBundleId);
 				OpenLink(prefix + googleBundleId);
 				break;
 			}
@@ -82,21 +81,21 @@ namespace EvraTix.Promo
 		{
 			OpenLink(data.PrivacyPolicyLink);
 
-			SingletonPersistant<GameAnalyticsManager>.Instance.SendDesignEvent("ClickedButton: Privacy Policy");
+			GameAnalyticsManager.Instance.SendDesignEvent("ClickedButton: Privacy Policy");
 		}
 
 		private void RateMyGame()
 		{
 			OpenLink(data.RateUsLink);
 
-			SingletonPersistant<GameAnalyticsManager>.Instance.SendDesignEvent("ClickedButton: Rate");
+			GameAnalyticsManager.Instance.SendDesignEvent("ClickedButton: Rate");
 		}
 
 		private void MoreGames()
 		{
 			OpenLink(data.DeveloperPageLink);
 
-			SingletonPersistant<GameAnalyticsManager>.Instance.SendDesignEvent("ClickedButton: More Games");
+			GameAnalyticsManager.Instance.SendDesignEvent("ClickedButton: More Games");
 		}
 
 		private void OpenFacebookPage()
